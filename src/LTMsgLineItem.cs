@@ -1,0 +1,38 @@
+using UnityEngine;
+using DG.Tweening;
+using UnityEngine.UI;
+/// <summary>
+/// One floating message line. Its fade timings default to 0.8 s shown and 0.5 s out.
+/// </summary>
+public class LTMsgLineItem : MonoBehaviour {
+
+
+	public Text lb;
+	public CanvasGroup group;
+
+	private DG.Tweening.Sequence mSeq;
+
+	private Vector3 mStarPos = new Vector3();
+
+	private MsgLineCallback mCallback;
+
+	private float showTime = 0.8f;
+
+	private float outTime = 0.5f;
+
+	public void ResetAniTime(float pshowTime,float poutTime)
+	{
+		showTime = pshowTime;
+		outTime = poutTime;
+	}
+
+
+	/// <summary>
+	/// Hands this object back to mCallback, which must be set before the animation completes.
+	/// </summary>
+	private void OnAniComplete()
+	{
+		mCallback(gameObject);
+	}
+
+}
