@@ -19,6 +19,7 @@ public class LTMainUI : RPGPanelBase<LTMainUI>
         {
             AudioListener.volume = float.Parse(str);
         }
+        str = sdConfDataMgr.Instance().GetSetting("CFG_Mute");
         if(str == "1")
             AudioListener.pause = true;
 

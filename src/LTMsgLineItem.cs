@@ -28,6 +28,23 @@ public class LTMsgLineItem : MonoBehaviour {
 
 
 	/// <summary>
+	/// Shows msg for showTime, then floats up and fades out over outTime, then hands this object to
+	/// callback.
+	/// </summary>
+	public void ShowMsg(string msg, MsgLineCallback callback)
+	{
+		lb.text = msg;
+		mCallback = callback;
+		transform.localPosition = mStarPos;
+		group.alpha = 1;
+		mSeq = DOTween.Sequence();
+		mSeq.AppendInterval(showTime);
+		mSeq.Append(transform.DOLocalMoveY(100, outTime).SetRelative(true));
+		mSeq.Join(group.DOFade(0, outTime));
+		mSeq.OnComplete(OnAniComplete);
+	}
+
+	/// <summary>
 	/// Hands this object back to mCallback, which must be set before the animation completes.
 	/// </summary>
 	private void OnAniComplete()

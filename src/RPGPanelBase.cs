@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Base of every panel. Awake wires each child Button to OnButtonClicked; a "close" button and the
+/// back key reach OnClickCalcle, which hides the panel unless a panel overrides it.
+/// </summary>
+public class RPGPanelBase<T> : MonoBehaviour where T : MonoBehaviour
+{
+    public static T Instance;
+
+    public virtual void Awake()
+    {
+        Instance = this as T;
+        foreach (Button btn in GetComponentsInChildren<Button>(true))
+        {
+            Button button = btn;
+            button.onClick.AddListener(() => OnButtonClicked(button));
+        }
+    }
+
+    public virtual void OnEnable()
+    {
+        UIManagerExten.OnPanelShown(gameObject);
+        LLogPageManager.Instance.RecordPage(typeof(T).Name, getExtralLogString());
+    }
+
+    public virtual void OnDisable()
+    {
+    }
+
+    public virtual void OnButtonClicked(Button btn)
+    {
+        if (btn.name == "close")
+            OnClickCalcle();
+    }
+
+    public virtual void OnClickCalcle()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public Transform getPanelObject(string name)
+    {
+        return ToolsExtend.FindChildByName(transform, name);
+    }
+
+    public U getPanelObject<U>(string name) where U : Component
+    {
+        return getPanelObject(name).GetComponent<U>();
+    }
+
+    protected virtual string getExtralLogString()
+    {
+        return string.Empty;
+    }
+}
