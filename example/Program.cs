@@ -47,20 +47,20 @@ public static class Program
     {
         string[] words = line.Trim().Split(new[] { ' ' }, 2);
         string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
-        GameObject target = words[0] == "click" || words[0] == "press" || words[0] == "release" || words[0] == "leave" ? Find(arg) : null;
+        GameObject target = Find(arg);
         switch (words[0])
         {
             case "click":
-                if (target && target.GetComponent<Button>() != null) target.GetComponent<Button>().onClick.Invoke();
+                Send<Button>(target, button => button.onClick.Invoke());
                 break;
             case "press":
-                if (target && target.GetComponent<IPointerDownHandler>() != null) target.GetComponent<IPointerDownHandler>().OnPointerDown(new PointerEventData());
+                Send<IPointerDownHandler>(target, handler => handler.OnPointerDown(new PointerEventData()));
                 break;
             case "release":
-                if (target && target.GetComponent<IPointerUpHandler>() != null) target.GetComponent<IPointerUpHandler>().OnPointerUp(new PointerEventData());
+                Send<IPointerUpHandler>(target, handler => handler.OnPointerUp(new PointerEventData()));
                 break;
             case "leave":
-                if (target && target.GetComponent<IPointerExitHandler>() != null) target.GetComponent<IPointerExitHandler>().OnPointerExit(new PointerEventData());
+                Send<IPointerExitHandler>(target, handler => handler.OnPointerExit(new PointerEventData()));
                 break;
             case "back":
                 Engine.Frame(FrameTime, KeyCode.Escape);
@@ -81,6 +81,13 @@ public static class Program
         if (!target)
             Console.WriteLine("nothing shown is called " + arg);
         Engine.Frame(FrameTime);
+    }
+
+    static void Send<T>(GameObject target, Action<T> action)
+    {
+        T handler = target ? target.GetComponent<T>() : default(T);
+        if (handler != null)
+            action(handler);
     }
 
     /// <summary>

@@ -27,8 +27,6 @@ namespace UnityEngine
 
         public bool activeSelf { get { return self; } }
         public bool activeInHierarchy { get { return self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-        /// <summary>Set by views; the same as SetActive.</summary>
-        public bool active { get { return self; } set { SetActive(value); } }
 
         public void SetActive(bool value)
         {

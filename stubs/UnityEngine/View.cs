@@ -36,7 +36,7 @@ namespace UnityEngine
                     objects[path] = go;
                     for (int i = 0; i < kinds.Length; i++)
                     {
-                        Object target = kinds[i] == typeof(GameObject) ? go : go.GetComponent(kinds[i]) ?? go.AddComponent(kinds[i]);
+                        Component target = go.GetComponent(kinds[i]) ?? go.AddComponent(kinds[i]);
                         string[] split = parts[i + 1].Split(new[] { ':' }, 2);
                         if (split.Length < 2) continue;
                         foreach (string pair in split[1].Split(';'))
