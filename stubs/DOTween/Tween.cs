@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum LoopType { Restart, Yoyo }
+    public enum LoopType { Yoyo }
 
     public enum Ease { Linear }
 
