@@ -59,6 +59,8 @@ public class MainMenuTests
             Game.Do("click " + type + "Btn");
             Assert.Equal(LanguageManager.GetString("Service_" + type.ToUpper()), Game.Text("content"));
         }
+        Game.Do("click close");
+        Assert.Null(Game.Shown("LTCompanyServiceUI"));
     }
 
     [Fact]

@@ -168,6 +168,7 @@ public class RoleTests
 
         Game.Do("click switch_stui_Left");
         UI.PlayRoleAni();
+        Assert.True(Playing("suit3_show"));
         Game.Do("wait 2.1");
         Assert.True(Playing("warrior_idle_01"));
         Game.Shown("StartGameBtn").GetComponent<Canvas>().overrideSorting = true;
