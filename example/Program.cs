@@ -47,7 +47,7 @@ public static class Program
     {
         string[] words = line.Trim().Split(new[] { ' ' }, 2);
         string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
-        GameObject target = Find(arg);
+        GameObject target = Target(arg);
         switch (words[0])
         {
             case "click":
@@ -66,8 +66,9 @@ public static class Program
                 Engine.Frame(FrameTime, KeyCode.Escape);
                 return;
             case "wait":
-                int frames = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / FrameTime);
-                for (int i = 0; i < frames; i++)
+                float seconds;
+                float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds);
+                for (int i = 0; i < (int)Math.Round(seconds / FrameTime); i++)
                     Engine.Frame(FrameTime);
                 return;
             case "show":
@@ -88,6 +89,20 @@ public static class Program
         T handler = target ? target.GetComponent<T>() : default(T);
         if (handler != null)
             action(handler);
+    }
+
+    /// <summary>
+    /// The object NAME in the frontmost panel with a shown button: panels in front take the pointer.
+    /// </summary>
+    static GameObject Target(string name)
+    {
+        Transform canvas = UIManagerExten.UiCanvas.transform;
+        for (int i = canvas.childCount - 1; i >= 0; i--)
+        {
+            if (canvas.GetChild(i).GetComponentsInChildren<Button>().Length > 0)
+                return Find(canvas.GetChild(i), name);
+        }
+        return null;
     }
 
     /// <summary>

@@ -83,11 +83,9 @@ public class LTRoleSuitManager
     public void PlaySuitEnterMusic(int index)
     {
         SuitSimpleData suit = GetSuitData(index);
-        if (suit == null)
-            return;
         if (!musicSource)
             musicSource = new GameObject("SuitMusic").AddComponent<AudioSource>();
-        musicSource.clip = Resources.Load<AudioClip>("Music/" + suit.music);
+        musicSource.clip = suit == null ? null : Resources.Load<AudioClip>("Music/" + suit.music);
         musicSource.Play();
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// On the UI root: holds its canvas and camera, and sends the back key to the last shown panel
-/// that is still shown.
+/// that is still shown; a view with no script of its own is just hidden.
 /// </summary>
 public class UIManagerExten : MonoBehaviour
 {
@@ -31,7 +31,9 @@ public class UIManagerExten : MonoBehaviour
         if (!Input.GetKeyDown(KeyCode.Escape))
             return;
         GameObject top = shownPanels.FindLast(p => p && p.activeInHierarchy);
-        if (top)
+        if (top && top.GetComponent<MonoBehaviour>() != null)
             top.SendMessage("OnClickCalcle");
+        else if (top)
+            top.SetActive(false);
     }
 }

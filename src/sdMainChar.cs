@@ -50,10 +50,16 @@ public class sdMainChar
         dress.transform.SetParent(RenderNode.transform);
     }
 
+    /// <summary>
+    /// Takes the suit off; the weapon's glows show again, as on a freshly dressed model.
+    /// </summary>
     public void SetPlayerEmptyDress()
     {
         if (dress)
             Object.Destroy(dress);
+        Transform weapon = ToolsExtend.FindChildByName(RenderNode.transform, "dummy_right_weapon_at");
+        for (int i = 0; i < weapon.childCount; i++)
+            weapon.GetChild(i).gameObject.SetActive(true);
     }
 
     /// <summary>

@@ -27,7 +27,8 @@ public class sdUICharacter
     }
 
     /// <summary>
-    /// Shows the panel and puts it in front of the others.
+    /// Shows the panel and puts it in front of the others. A panel with a script of its own tells
+    /// the back key itself when it is shown; a plain view is told here.
     /// </summary>
     public GameObject ShowUI(string name)
     {
@@ -36,6 +37,8 @@ public class sdUICharacter
             panels[name] = panel = Object.Instantiate(Resources.Load<GameObject>("UI/" + name), UIRoot);
         panel.SetActive(true);
         panel.transform.SetAsLastSibling();
+        if (panel.GetComponent<MonoBehaviour>() == null)
+            UIManagerExten.OnPanelShown(panel);
         return panel;
     }
 

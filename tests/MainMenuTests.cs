@@ -58,9 +58,9 @@ public class MainMenuTests
         {
             Game.Do("click " + type + "Btn");
             Assert.Equal(LanguageManager.GetString("Service_" + type.ToUpper()), Game.Text("content"));
+            Game.Do("click close");
+            Assert.Null(Game.Shown("LTCompanyServiceUI"));
         }
-        Game.Do("click close");
-        Assert.Null(Game.Shown("LTCompanyServiceUI"));
     }
 
     [Fact]
@@ -83,7 +83,7 @@ public class MainMenuTests
         Game.New();
         Game.Do("click vipBtn");
         Assert.NotNull(Game.Shown("LTVipUI"));
-        Game.Do("click RedeemCodeBtn", "click MailBtn", "click ActivityGiftBtn", "click MoreGameBtn");
+        Game.Do("click close", "click RedeemCodeBtn", "click MailBtn", "click ActivityGiftBtn", "click MoreGameBtn");
         Assert.NotNull(Game.Shown("LTRedeemCodeUI"));
         Assert.Contains("ShowMailDialog normal", Game.Log);
         Assert.Contains("ShowActivityPage True", Game.Log);

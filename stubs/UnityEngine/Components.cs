@@ -30,13 +30,12 @@ namespace UnityEngine
     public class AudioSource : Component
     {
         public AudioClip clip;
-        public bool isPlaying;
-        public void Play() { isPlaying = clip != null; }
+        /// <summary>Plays nothing: there is no sound here.</summary>
+        public void Play() { }
     }
 
     public class AnimationState
     {
-        public string name;
         public float length;
     }
 
@@ -54,7 +53,7 @@ namespace UnityEngine
             get
             {
                 int i = Array.IndexOf(clips, clipName);
-                return i < 0 ? null : new AnimationState { name = clipName, length = lengths[i] };
+                return i < 0 ? null : new AnimationState { length = lengths[i] };
             }
         }
 
