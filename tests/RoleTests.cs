@@ -136,7 +136,9 @@ public class RoleTests
         Open();
         Game.Do("click RoleAttr");
         Assert.Equal("Equip", Game.Text("block"));
-        Game.Do("click close", "click switch_stui_Right", "click vipBtn", "click switch_stui_Left", "click close");
+        Game.Do("click close", "click switch_stui_Right", "click vipBtn");
+        UI.OnSwitchSuitLeftBtnClick();
+        Game.Do("click close");
         Assert.Equal("烈焰战甲", Game.Text("RoleName"));
         Game.Do("click PartnerGiftBtn");
         Assert.Equal("精灵礼包", Game.Text("name"));
