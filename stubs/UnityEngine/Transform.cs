@@ -1,3 +1,4 @@
+// Plain stand-in for the Unity engine.
 using System.Collections.Generic;
 
 namespace UnityEngine

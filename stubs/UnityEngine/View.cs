@@ -1,3 +1,4 @@
+// Plain stand-in for the Unity engine.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
