@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -52,8 +53,8 @@ public class LTOnlineGift : RPGPanelBase<LTOnlineGift>
     public bool isCanGet()
     {
         // With no record, the default is yesterday, so the first run can claim. The date is
-        // written and parsed as a short date string in the current culture.
-        DateTime lastGetTime = DateTime.Parse(PlayerPrefs.GetString("LtOnlineGiftRecord", DateTime.Today.AddDays(-1).ToShortDateString()));
+        // written and parsed as a short date string in the invariant culture.
+        DateTime lastGetTime = DateTime.Parse(PlayerPrefs.GetString("LtOnlineGiftRecord", DateTime.Today.AddDays(-1).ToString("d", CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
         // Compares dates only, so the gift can be claimed once per calendar day.
         return lastGetTime < DateTime.Today;
     }
@@ -61,7 +62,7 @@ public class LTOnlineGift : RPGPanelBase<LTOnlineGift>
     public void GetTodayOnlineGift()
     {
         // The claim date is recorded before the 200 coins are added.
-        PlayerPrefs.SetString("LtOnlineGiftRecord", DateTime.Today.ToShortDateString());
+        PlayerPrefs.SetString("LtOnlineGiftRecord", DateTime.Today.ToString("d", CultureInfo.InvariantCulture));
         Singleton<sdGameItemMgr>.Instance.AddCoin(200);
         Singleton<sdUICharacter>.Instance.ShowMsgLine(LanguageManager.GetString("HaveTip") + 200 + LanguageManager.GetString("CoinText") );
     }
