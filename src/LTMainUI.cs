@@ -168,7 +168,7 @@ public class LTMainUI : RPGPanelBase<LTMainUI>
 	/// <summary>
 	/// Back or cancel goes through the close button, so logs are flushed before the game exits.
 	/// </summary>
-	public override void OnClickCalcle ()
+	public override void OnClickCancel ()
 	{
 		OnButtonClicked(getPanelObject<Button>("CloseBtn"));
 	}

@@ -77,7 +77,7 @@ public class LTOnlineGift : RPGPanelBase<LTOnlineGift>
         }
     }
 
-    public override void OnClickCalcle()
+    public override void OnClickCancel()
     {
         // Back behaves exactly like the close button.
         getPanelObject<Button>("close").onClick.Invoke();

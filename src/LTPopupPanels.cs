@@ -16,9 +16,9 @@ public class LTVipUI : RPGPanelBase<LTVipUI>
 {
     public vipUIData data;
 
-    public override void OnClickCalcle()
+    public override void OnClickCancel()
     {
-        base.OnClickCalcle();
+        base.OnClickCancel();
         if (data != null && data.cancleCallback != null)
             data.cancleCallback();
     }
@@ -53,13 +53,13 @@ public class LTSingleItemPushUI : RPGPanelBase<LTSingleItemPushUI>
         }
         else if (btn.name == "cancel")
         {
-            OnClickCalcle();
+            OnClickCancel();
         }
     }
 
-    public override void OnClickCalcle()
+    public override void OnClickCancel()
     {
-        base.OnClickCalcle();
+        base.OnClickCancel();
         data.cancleCallback();
     }
 }
@@ -105,9 +105,9 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
         Singleton<sdUICharacter>.Instance.HideLTSelectRoleUI();
     }
 
-    public override void OnClickCalcle()
+    public override void OnClickCancel()
     {
-        base.OnClickCalcle();
+        base.OnClickCancel();
         Singleton<sdUICharacter>.Instance.ShowLTSelectRoleUI(false);
     }
 }
@@ -117,9 +117,9 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
 /// </summary>
 public class LTMallUI : RPGPanelBase<LTMallUI>
 {
-    public override void OnClickCalcle()
+    public override void OnClickCancel()
     {
-        base.OnClickCalcle();
+        base.OnClickCancel();
         sdUICharacter ui = Singleton<sdUICharacter>.Instance;
         if (ui.isFromSelectRole)
         {

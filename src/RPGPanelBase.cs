@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Base of every panel. Awake wires each child Button to OnButtonClicked; a "close" button and the
-/// back key reach OnClickCalcle, which hides the panel unless a panel overrides it.
+/// back key reach OnClickCancel, which hides the panel unless a panel overrides it.
 /// </summary>
 public class RPGPanelBase<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -32,10 +32,10 @@ public class RPGPanelBase<T> : MonoBehaviour where T : MonoBehaviour
     public virtual void OnButtonClicked(Button btn)
     {
         if (btn.name == "close")
-            OnClickCalcle();
+            OnClickCancel();
     }
 
-    public virtual void OnClickCalcle()
+    public virtual void OnClickCancel()
     {
         gameObject.SetActive(false);
     }

@@ -32,7 +32,7 @@ public class UIManagerExten : MonoBehaviour
             return;
         GameObject top = shownPanels.FindLast(p => p && p.activeInHierarchy);
         if (top && top.GetComponent<MonoBehaviour>() != null)
-            top.SendMessage("OnClickCalcle");
+            top.SendMessage("OnClickCancel");
         else if (top)
             top.SetActive(false);
     }
