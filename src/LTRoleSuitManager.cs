@@ -92,7 +92,7 @@ public class LTRoleSuitManager
     /// <summary>
     /// True when the equipped weapon is the stored suit's weapon; never for the bare character.
     /// </summary>
-    public bool IsCurWeaponMathWithCurSuit()
+    public bool IsCurWeaponMatchWithCurSuit()
     {
         SuitSimpleData suit = GetSuitData(CurRoleSuitIndex);
         return suit != null && suit.relevantWeaponID == Singleton<sdGameItemMgr>.Instance.CurWeaponTID;

@@ -85,7 +85,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
 
         petRedPoint = getPanelObject("petRedPoint").gameObject;
         petRedPoint.SetActive(false);
-        modelParenrt = getPanelObject("roleModel").gameObject;
+        modelParent = getPanelObject("roleModel").gameObject;
         weaponButton = getPanelObject("WeanponBtn").gameObject;
         RoleNameTxt = getPanelObject<Text>("RoleName");
         attInfoPanel = new RoleAttInfoPanel();
@@ -93,14 +93,14 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
         petGuideTrigger = getPanelObject("PetBtn").GetComponent<LTGuideTrigger>();
         startGuideTrigger = getPanelObject("StartGameBtn").GetComponent<LTGuideTrigger>();
         // Called again in OnEnable, because guide progress can change while the panel is hidden.
-        InitGuidTrigger();
+        InitGuideTrigger();
     }
 
     public override void OnEnable()
     {
 
         base.OnEnable();
-        InitGuidTrigger();
+        InitGuideTrigger();
         SetRoleLayer();
     }
 
@@ -108,7 +108,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
     /// Removes the guide triggers that no longer apply. A trigger that is destroyed here stays gone
     /// for the life of this panel, so the checks run on every enable.
     /// </summary>
-    void InitGuidTrigger()
+    void InitGuideTrigger()
     {
         LTRookieGuideManager guideMgr = Singleton<LTRookieGuideManager>.Instance;
         // The guide counts as done when the pet upgrade guide has been shown or the first pet is
@@ -173,7 +173,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
 
         });
     }
-    bool isEzWeaponEffect = false;
+    bool isWeaponEffectDelayed = false;
     float delayshowTimer = 0f;
     /// <summary>
     /// Holds the weapon glow hidden until the entry animation has played for delayShowTime seconds,
@@ -181,12 +181,12 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
     /// </summary>
     public void Update()
     {
-        if (isEzWeaponEffect)
+        if (isWeaponEffectDelayed)
         {
             delayshowTimer += Time.deltaTime;
             if (delayshowTimer >= delayShowTime)
             {
-                isEzWeaponEffect = false;
+                isWeaponEffectDelayed = false;
                 if (weaponEffect != null)
                 {
                     weaponEffect.SetActive(true);
@@ -236,12 +236,11 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
             SetRoleUpgradeBtn(show);
             sdGameLevel.instance.mainChar.SetDressBySid(cSuitId.ToString(), true);
         }
-        bool isFlip = false;
-        // isFlip tells the attribute panel that the shown suit is owned.
+        bool isOwned = false;
         if (IsBuyCurSuit(cSuitId))
         {
             sdItemMsg.notifyDressItem(cSuitId.ToString(), true);
-            isFlip = true;
+            isOwned = true;
 
         }
         int payID = PayIDCustom.SuitIDToTID(cSuitId);
@@ -273,7 +272,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
 
         RefreshModel(sdGameLevel.instance.mainChar);
         RefreshRoleSuitToggle();
-        attInfoPanel.ShowData(isFlip, cSuitId);
+        attInfoPanel.ShowData(isOwned, cSuitId);
         SetRoleStar(cSuitId);
     }
 
@@ -342,7 +341,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
         Singleton<sdUICharacter>.Instance.ShowLTVipUI(vdata);
     }
 
-    private void OnClickRoleStart()
+    private void OnClickRoleStar()
     {
         // Stars are added only after a successful payment result. A failed or cancelled payment
         // leaves the level and the UI unchanged.
@@ -416,7 +415,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
         isRoleLayer = true;
         HowinMonoUtil.SetLayer(roleModel, LayerMask.NameToLayer("UI"));
     }
-    GameObject modelParenrt;
+    GameObject modelParent;
     GameObject roleModel;
     /// <summary>
     /// Reparents the character's render node under the UI model holder. The node is scaled by 100
@@ -427,7 +426,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
 
         roleModel = mainChar.RenderNode;
 
-        roleModel.transform.parent = modelParenrt.transform;
+        roleModel.transform.parent = modelParent.transform;
         roleModel.transform.localScale = Vector3.one * 100;
         roleModel.transform.localPosition = Vector3.zero;
         roleModel.transform.localRotation = Quaternion.Euler(0, 180, 0);
@@ -439,10 +438,10 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
             Transform roletrans = roleModel.transform;
             for (int i = 0; i < preShowAniFilepath.Length; i++)
             {
-                Transform childStrans = roletrans.FindChild(preShowAniFilepath[i]);
-                if (childStrans != null)
+                Transform childTrans = roletrans.FindChild(preShowAniFilepath[i]);
+                if (childTrans != null)
                 {
-                    GameObject.Destroy(childStrans.gameObject);
+                    GameObject.Destroy(childTrans.gameObject);
                 }
             }
             preShowAniFilepath = null;
@@ -454,11 +453,11 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
         Animation an = roleModel.GetComponent<Animation>();
         if (ani == null)
         {
-            ani = modelParenrt.GetComponent<RoleScaleShowAni>();
+            ani = modelParent.GetComponent<RoleScaleShowAni>();
         }
         SuitSimpleData curSuit = Singleton<LTRoleSuitManager>.Instance.GetSuitData(mCurSuitIndex);
         ani.ReSetTrans();
-        isEzWeaponEffect = false;
+        isWeaponEffectDelayed = false;
         string effectName = "Fx_guangjian_glow_UI_01";
         // With no suit data, no weapon glow is searched for.
         if (curSuit != null)
@@ -494,7 +493,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
             this.weaponEffect = null;
         }
         
-        var depth=modelParenrt.GetComponent<UIDepth>();
+        var depth=modelParent.GetComponent<UIDepth>();
         if(depth)
         {
             depth.setDepth();
@@ -509,7 +508,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
                 if (IsBuyCurSuit(GetSuitIdByIndex(mCurSuitIndex)))
                 {
                     //已经买了，展示相关武器动画
-                    if (Singleton<LTRoleSuitManager>.Instance.IsCurWeaponMathWithCurSuit())
+                    if (Singleton<LTRoleSuitManager>.Instance.IsCurWeaponMatchWithCurSuit())
                     {
                         //该武器是绑定出场动画，播放动画
                         if (curSuit.IsPerspectiveEffect)
@@ -526,7 +525,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
                                 float aniLenth = an[AniName].length;
                                 weaponEffect.SetActive(false);
                                 delayShowTime = aniLenth;
-                                isEzWeaponEffect = true;
+                                isWeaponEffectDelayed = true;
                                 delayshowTimer = 0f;
                             }
                         }
@@ -556,7 +555,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
                             float aniLenth = an[AniName].length;
                             weaponEffect.SetActive(false);
                             delayShowTime = aniLenth;
-                            isEzWeaponEffect = true;
+                            isWeaponEffectDelayed = true;
                             delayshowTimer = 0f;
                         }
                     }
@@ -657,7 +656,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
         }
         else if (btn.name == "RoleUpgradeBtn")
         {
-            OnClickRoleStart();
+            OnClickRoleStar();
         }
         else if (btn.name == "RoleOneUpgradeBtn")
         {
@@ -894,14 +893,14 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
             sdGameLevel.instance.mainChar.SetDressBySid(cSuitId.ToString(), true);
         }
         RefreshRoleSuitToggle();
-        bool isFlip = false;
+        bool isOwned = false;
         if (IsBuyCurSuit(cSuitId))
         {
             sdItemMsg.notifyDressItem(cSuitId.ToString(), true);
             // Only owned suits become the stored current suit. Browsing an unowned one leaves the
             // stored index unchanged.
             Singleton<LTRoleSuitManager>.Instance.CurRoleSuitIndex = mCurSuitIndex;
-            isFlip = true;
+            isOwned = true;
 
         }
         int payID = PayIDCustom.SuitIDToTID(cSuitId);
@@ -910,7 +909,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
         buyRoleSuit.payDes.rectTransform.anchoredPosition = new Vector2(-1.00011f, -12.3f);
         Singleton<LTRoleSuitManager>.Instance.PlaySuitEnterMusic(mCurSuitIndex);
         RefreshModel(sdGameLevel.instance.mainChar);
-        attInfoPanel.ShowData(isFlip, cSuitId);
+        attInfoPanel.ShowData(isOwned, cSuitId);
         SetRoleStar(cSuitId);
     }
 
@@ -1038,12 +1037,12 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
         {
             return "warrior_idle_01";
         }
-        string eftP = Singleton<LTRoleSuitManager>.Instance.GetSuitData(mCurSuitIndex).ShowAniName;
-        if(string.IsNullOrEmpty(eftP))
+        string aniName = Singleton<LTRoleSuitManager>.Instance.GetSuitData(mCurSuitIndex).ShowAniName;
+        if(string.IsNullOrEmpty(aniName))
         {
-            eftP = "warrior_idle_01";
+            aniName = "warrior_idle_01";
         }
-        return eftP;
+        return aniName;
     }
 
     public string GetRoleIdleName()
@@ -1052,12 +1051,12 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
         {
             return "warrior_idle_01";
         }
-        string eftP = Singleton<LTRoleSuitManager>.Instance.GetSuitData(mCurSuitIndex).IdelAniName;
-        if(string.IsNullOrEmpty(eftP))
+        string aniName = Singleton<LTRoleSuitManager>.Instance.GetSuitData(mCurSuitIndex).IdelAniName;
+        if(string.IsNullOrEmpty(aniName))
         {
-            eftP = "warrior_idle_01";
+            aniName = "warrior_idle_01";
         }
-        return eftP;
+        return aniName;
     }
 
     IEnumerator PlayroleAni()
@@ -1080,7 +1079,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
         }
     }
 
-    protected override string getExtralLogString()
+    protected override string getExtraLogString()
     {
         return GetSuitIdByIndex(mCurSuitIndex).ToString();
     }

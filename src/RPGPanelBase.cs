@@ -22,7 +22,7 @@ public class RPGPanelBase<T> : MonoBehaviour where T : MonoBehaviour
     public virtual void OnEnable()
     {
         UIManagerExten.OnPanelShown(gameObject);
-        LLogPageManager.Instance.RecordPage(typeof(T).Name, getExtralLogString());
+        LLogPageManager.Instance.RecordPage(typeof(T).Name, getExtraLogString());
     }
 
     public virtual void OnDisable()
@@ -50,7 +50,7 @@ public class RPGPanelBase<T> : MonoBehaviour where T : MonoBehaviour
         return getPanelObject(name).GetComponent<U>();
     }
 
-    protected virtual string getExtralLogString()
+    protected virtual string getExtraLogString()
     {
         return string.Empty;
     }

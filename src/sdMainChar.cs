@@ -87,7 +87,7 @@ public class sdMainChar
 public class RoleAttInfoPanel
 {
     private LTSelectRoleUI panel;
-    private bool isFlip;
+    private bool isOwned;
     private int suitId;
 
     public void SetUIPanel(LTSelectRoleUI ui)
@@ -95,16 +95,16 @@ public class RoleAttInfoPanel
         panel = ui;
     }
 
-    public void ShowData(bool isFlip, int suitId)
+    public void ShowData(bool isOwned, int suitId)
     {
-        this.isFlip = isFlip;
+        this.isOwned = isOwned;
         this.suitId = suitId;
-        panel.getPanelObject<Text>("CombatNum").text = GetCombat(suitId, isFlip).ToString();
+        panel.getPanelObject<Text>("CombatNum").text = GetCombat(suitId, isOwned).ToString();
     }
 
     public void RefreshCombat()
     {
-        ShowData(isFlip, suitId);
+        ShowData(isOwned, suitId);
         sdGameLevel.instance.mainChar.RefreshProp();
     }
 
