@@ -34,13 +34,13 @@ public class LTMainUI : RPGPanelBase<LTMainUI>
 	/// Static, so the step log and the ad and operator requests run once per process, not on every
 	/// re-enable of the panel.
 	/// </summary>
-	private static bool isInit = true;
+	private static bool needInit = true;
     private void Init()
     {
         //依次执行打点和请求触点
-        if(!isInit)return;
+        if(!needInit)return;
         LStepLoggerManager.Instance.SendStep(3);
-        isInit = false;
+        needInit = false;
         InitView();
     }
 

@@ -12,7 +12,7 @@ public class LTMsgLineItem : MonoBehaviour {
 
 	private DG.Tweening.Sequence mSeq;
 
-	private Vector3 mStarPos = new Vector3();
+	private Vector3 mStartPos = new Vector3();
 
 	private MsgLineCallback mCallback;
 
@@ -35,7 +35,7 @@ public class LTMsgLineItem : MonoBehaviour {
 	{
 		lb.text = msg;
 		mCallback = callback;
-		transform.localPosition = mStarPos;
+		transform.localPosition = mStartPos;
 		group.alpha = 1;
 		mSeq = DOTween.Sequence();
 		mSeq.AppendInterval(showTime);

@@ -76,13 +76,13 @@ public class LTOnPressTip : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,
 		// Without a Canvas, the tip position stays at (0,0,0).
 		if (canvas != null)
 		{
-			float CanvasScaleFactor_W_Inversion = (canvas.transform as RectTransform).rect.width;
-			float CanvasScaleFactor_H_Inversion = (canvas.transform as RectTransform).rect.height;
+			float canvasWidth = (canvas.transform as RectTransform).rect.width;
+			float canvasHeight = (canvas.transform as RectTransform).rect.height;
 
 			// Scales the 0..1 viewport point to the canvas rect. For example, (0.5, 0.25) on a
 			// 1280x720 canvas gives (640, 180).
-			float x = CanvasScaleFactor_W_Inversion * viewportPoint.x;
-			float y = CanvasScaleFactor_H_Inversion * viewportPoint.y;
+			float x = canvasWidth * viewportPoint.x;
+			float y = canvasHeight * viewportPoint.y;
 
 			pos = new Vector3(x,y,0);
 		}        
