@@ -11,7 +11,7 @@ public class LTMoveAni : MonoBehaviour
 
     public bool isRelative = false;
 
-    DG.Tweening.Tweener mTwn;
+    Tweener mTwn;
 
     public void OnEnable()
     {
@@ -27,8 +27,8 @@ public class LTMoveAni : MonoBehaviour
             if (isRelative)
             {
                 mTwn = transform.DOLocalMoveY(delDistance, duration)
-                   .SetLoops<DG.Tweening.Tweener>(-1, LoopType.Yoyo)
-                   .SetEase<DG.Tweening.Tweener>(Ease.Linear)
+                   .SetLoops(-1, LoopType.Yoyo)
+                   .SetEase(Ease.Linear)
                    .SetRelative(true);
             }
             else
@@ -37,8 +37,8 @@ public class LTMoveAni : MonoBehaviour
                 // y=delDistance. For example, 0 to 10 takes 0.5 s each way.
                 transform.localPosition = new Vector3(0, 0, transform.localPosition.z);
                 mTwn = transform.DOLocalMoveY(delDistance, duration)
-                   .SetLoops<DG.Tweening.Tweener>(-1, LoopType.Yoyo)
-                   .SetEase<DG.Tweening.Tweener>(Ease.Linear);
+                   .SetLoops(-1, LoopType.Yoyo)
+                   .SetEase(Ease.Linear);
             }
         }
     }
@@ -58,7 +58,7 @@ public class LTMoveAni : MonoBehaviour
         }
 
         mTwn = transform.DOLocalMoveY(delDistance, duration)
-             .SetLoops<DG.Tweening.Tweener>(-1, LoopType.Yoyo)
-             .SetEase<DG.Tweening.Tweener>(Ease.Linear);
+             .SetLoops(-1, LoopType.Yoyo)
+             .SetEase(Ease.Linear);
     }
 }  

@@ -10,7 +10,7 @@ public class LTMsgLineItem : MonoBehaviour {
 	public Text lb;
 	public CanvasGroup group;
 
-	private DG.Tweening.Sequence mSeq;
+	private Sequence mSeq;
 
 	private Vector3 mStartPos = new Vector3();
 

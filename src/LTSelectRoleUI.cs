@@ -325,19 +325,16 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
 
     void OnClickVIP()
     {
-        vipUIData vdata = null;
         // For VIP players, cancelling the VIP screen returns to the stored suit; others return to
         // the browsed one. The index is captured at click time, so later browsing does not change
         // it.
         int index = Singleton<LTVipManager>.Instance.IsVipPlayer() ? Singleton<LTRoleSuitManager>.Instance.CurRoleSuitIndex : mCurSuitIndex;
-        vdata = new vipUIData();
+        vipUIData vdata = new vipUIData();
+        vdata.cancleCallback = () =>
         {
-            vdata.cancleCallback = () =>
-            {
-                mCurSuitIndex = index;
-                SwitchSuit();
-            };
-        }
+            mCurSuitIndex = index;
+            SwitchSuit();
+        };
         Singleton<sdUICharacter>.Instance.ShowLTVipUI(vdata);
     }
 
@@ -383,7 +380,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
     {
         string effectPath = "Effect/MainChar/Buff/TX_nuqi_004";
         GameObject effectPrefab = Singleton<ResourceMgr>.Instance.LoadEffect(effectPath);
-        GameObject go = GameObject.Instantiate(effectPrefab) as GameObject;
+        GameObject go = GameObject.Instantiate(effectPrefab);
         HowinMonoUtil.SetLayer(go, LayerMask.NameToLayer("UI"));
         Transform goTrans = go.transform;
         goTrans.SetParent(parentTrans);
@@ -522,9 +519,8 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
                             {
                                 // The glow stays hidden for the length of the entry clip, then
                                 // Update shows it.
-                                float aniLenth = an[AniName].length;
+                                delayShowTime = an[AniName].length;
                                 weaponEffect.SetActive(false);
-                                delayShowTime = aniLenth;
                                 isWeaponEffectDelayed = true;
                                 delayshowTimer = 0f;
                             }
@@ -552,9 +548,8 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
                         }
                         if (weaponEffect != null)
                         {
-                            float aniLenth = an[AniName].length;
+                            delayShowTime = an[AniName].length;
                             weaponEffect.SetActive(false);
-                            delayShowTime = aniLenth;
                             isWeaponEffectDelayed = true;
                             delayshowTimer = 0f;
                         }
@@ -572,7 +567,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
     {
         base.OnDisable();
         // Stops any pending Invoke of RepeatPlayAni while the panel is hidden.
-        base.CancelInvoke("RepeatPlayAni");
+        CancelInvoke("RepeatPlayAni");
     }
 
     RoleScaleShowAni ani;
@@ -583,7 +578,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
     /// </summary>
     public void ReSetGuideBtnHierarchy()
     {
-        var componentsInChildren = base.GetComponentsInChildren<LTGuideTrigger>();
+        var componentsInChildren = GetComponentsInChildren<LTGuideTrigger>();
         for (int i = 0; i < componentsInChildren.Length; i++)
         {
             Canvas canvas = componentsInChildren[i].GetComponent<Canvas>();
@@ -756,7 +751,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
     {
         //打开商城
         Singleton<sdUICharacter>.Instance.isFromSelectRole = true;
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         Singleton<sdMallManager>.Instance.ActiveMainPanel();
     }
 
@@ -768,7 +763,7 @@ public class LTSelectRoleUI : RPGPanelBase<LTSelectRoleUI>
     public void OnSignBtnClick()
     {
         Singleton<sdUICharacter>.Instance.isFromSelectRole = true;
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     public void OnRoleAttrBtnClick()
